@@ -461,7 +461,7 @@ public class Panel : MonoBehaviour
 						}
 						if (!(vector.x <= prog) && zaklecie[indeks] > 0)
 						{
-							((UnityEngine.Component)bohater).SendMessage("Czar", indeks);
+							((UnityEngine.Component)this.bohater).SendMessage("Czar", indeks);
 							StartCoroutine(Blokada());
 							return;
 						}
