@@ -28,7 +28,7 @@ public static class Program
 		Engine.levels[1] = Sceny.Bitwa;
 		wskazany = null;
 		Application.LoadLevel(0);
-		Engine.Run(2 * Engine.frameLength);
+		Engine.Frame();
 	}
 
 	static float Liczba(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

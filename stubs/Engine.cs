@@ -79,16 +79,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			for (int pass = 0; pass < 5; pass++)
-			{
-				var fresh = Behaviours().Where(m => !m.started).ToList();
-				if (fresh.Count == 0) break;
-				foreach (MonoBehaviour m in fresh)
-				{
-					m.started = true;
-					Send(m, "Start");
-				}
-			}
+			StartFresh();
 			Time.frameCount++;
 			Time.deltaTime = frameLength * Time.timeScale;
 			time += Time.deltaTime;
@@ -114,7 +105,18 @@ namespace UnityEngine
 				Application.loadedLevel = level;
 				levels[level]();
 			}
+			StartFresh();
 			Input.Clear();
+		}
+
+		static void StartFresh()
+		{
+			for (List<MonoBehaviour> fresh; (fresh = Behaviours().Where(m => !m.started).ToList()).Count > 0;)
+				foreach (MonoBehaviour m in fresh)
+				{
+					m.started = true;
+					Send(m, "Start");
+				}
 		}
 
 		public static void Run(float seconds)
