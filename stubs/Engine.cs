@@ -92,6 +92,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour m in Behaviours()) if (m.started) Send(m, "Update");
 			Resume(c => c.frame < Time.frameCount && !(c.waitFor is WaitForFixedUpdate || c.waitFor is WaitForEndOfFrame) && (!(c.waitFor is WaitForSeconds) || c.resumeTime <= time + 1e-6));
+			StartFresh();
 			Resume(c => c.waitFor is WaitForEndOfFrame);
 			DestroyPending();
 			if (levelToLoad >= 0)
