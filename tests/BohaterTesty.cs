@@ -94,7 +94,7 @@ public class BohaterTesty
 		Assert.Equal(2, Time.timeScale);
 		Assert.Equal("38", Gra.Panel.licznikText.text);
 		Assert.False(GameObject.Find("Canvas/Inter/Zaklecia"));
-		Assert.Empty(GameObject.FindGameObjectsWithTag("Player").Where(g => g.name == "Arcio(Clone)"));
+		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Player"), g => g.name == "Arcio(Clone)");
 		Gra.Rob("wait 19.5");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Gra.Panel.licznikText.enabled);
