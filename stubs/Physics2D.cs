@@ -21,7 +21,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezePosition = 3, FreezeAll = 7 }
+	public enum RigidbodyConstraints2D { None = 0, FreezePosition = 3 }
 
 	public class Rigidbody2D : Component
 	{
