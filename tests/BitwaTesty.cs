@@ -182,19 +182,4 @@ public class BitwaTesty
 		Assert.Equal(120, wrog.zdrowie);
 		Assert.Empty(Object.FindObjectsOfType<Pocisk>());
 	}
-
-	[Fact]
-	public void AwansOtwieraDrzewkoBezZakleciaPonadPoziom()
-	{
-		Gra.Bitwa();
-		Gra.Panel.pd = 95;
-		Dane wrog = Postaw(0, 5, -8, true);
-		Gra.Rob("wait 0.1");
-		wrog.Zaatakowano(1000, true);
-		Gra.Rob("wait 0.02");
-		Assert.Equal(2, Gra.Panel.poziom);
-		Assert.Equal(0, Time.timeScale);
-		Assert.Equal("no button Zdolnosc0\n", Gra.Rob("press Zdolnosc0"));
-		Assert.True(Obraz("ZdolnosciDrzewo(Clone)/Zdolnosc1").enabled);
-	}
 }

@@ -81,6 +81,7 @@ public class BohaterTesty
 		Assert.Equal(35, bohater.GetComponent<AI>().obrazenia);
 		Assert.NotNull(GameObject.Find("Canvas/ZdolnosciDrzewo(Clone)"));
 		Assert.Equal(0, Time.timeScale);
+		Assert.Equal("no button Zdolnosc0\n", Gra.Rob("press Zdolnosc0"));
 		Gra.Rob("press Zdolnosc1", "press Zdolnosc1", "key escape", "press Menu");
 		Assert.Equal(160, PlayerPrefs.GetInt("0Exp"));
 	}
