@@ -62,12 +62,13 @@ namespace UnityEngine
 
 		internal static void LogException(Exception e) { Console.Error.WriteLine(e); }
 
-		internal static void Send(MonoBehaviour m, string name, object argument = null)
+		internal static bool Send(MonoBehaviour m, string name, object argument = null)
 		{
 			MethodInfo method = Method(m.GetType(), name, argument != null);
-			if (method == null) return;
+			if (method == null) return false;
 			object result = Invoke(m, method, method.GetParameters().Length == 1 ? new[] { argument } : null);
 			if (result is IEnumerator) m.StartCoroutine((IEnumerator)result);
+			return true;
 		}
 
 		static void Resume(Func<Coroutine, bool> due)

@@ -56,12 +56,12 @@ namespace UnityEngine
 			return g;
 		}
 
-		static void CopyFields(object z, object k, Dictionary<Object, Object> map)
+		static void CopyFields(object from, object to, Dictionary<Object, Object> map)
 		{
-			for (Type t = z.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+			for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
-						f.SetValue(k, CopyValue(f.GetValue(z), map));
+						f.SetValue(to, CopyValue(f.GetValue(from), map));
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map)
@@ -75,9 +75,9 @@ namespace UnityEngine
 			}
 			if (v != null && v.GetType().IsClass && v.GetType().IsSerializable && !(v is string))
 			{
-				object k = Activator.CreateInstance(v.GetType(), true);
-				CopyFields(v, k, map);
-				return k;
+				object copy = Activator.CreateInstance(v.GetType(), true);
+				CopyFields(v, copy, map);
+				return copy;
 			}
 			return v;
 		}
@@ -131,14 +131,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value = null)
 		{
 			bool received = false;
-			foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToList())
-			{
-				MethodInfo method = Engine.Method(m.GetType(), methodName, true);
-				if (method == null) continue;
-				received = true;
-				object result = Engine.Invoke(m, method, method.GetParameters().Length == 1 ? new[] { value } : null);
-				if (result is IEnumerator) m.StartCoroutine((IEnumerator)result);
-			}
+			foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToList()) received |= Engine.Send(m, methodName, value);
 			if (!received) Console.WriteLine("SendMessage " + methodName + " has no receiver!");
 		}
 
