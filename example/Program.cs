@@ -24,6 +24,7 @@ public static class Program
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.Reset();
+		Sceny.UstawWarstwy();
 		Engine.levels[0] = Sceny.Menu;
 		Engine.levels[1] = Sceny.Bitwa;
 		wskazany = null;
