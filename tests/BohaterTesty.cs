@@ -35,7 +35,7 @@ public class BohaterTesty
 		Gra.Rob("axis 1 0.5");
 		Assert.Equal(12.5f, Gra.Panel.transform.position.x, 2);
 		Gra.Rob("drag 100");
-		Assert.True(Gra.Panel.transform.position.x < 12.5f);
+		Assert.Equal(10f, Gra.Panel.transform.position.x, 2);
 		Gra.Rob("click 40 50");
 		Assert.Equal(bohater.position.x, Gra.Panel.transform.position.x, 2);
 		Vector3 cel = bohater.position + new Vector3(2, 0, 0), p = Camera.main.WorldToScreenPoint(cel);
@@ -173,8 +173,8 @@ public class BohaterTesty
 		Assert.NotNull(GameObject.Find("BoskaTarcza(Clone)"));
 		Gra.Rob("wait 0.3", "click 930 50");
 		Assert.Equal(2, GameObject.FindObjectsOfType<Autodestrukcja>().Length);
-		Gra.Panel.zaklecie[3] = 0;
-		Gra.Rob("wait 15", "click 930 50", "click 850 50");
+		Zaklecia(1, 1, 1, 0);
+		Gra.Rob("wait 15", "click 930 50");
 		Assert.Empty(GameObject.FindObjectsOfType<Autodestrukcja>());
 	}
 }
