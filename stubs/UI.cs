@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine (not the real thing): UI graphics, buttons and pointer events, each holding one persistent call.
-using System.Reflection;
-
 namespace UnityEngine.Events
 {
 	[System.Serializable]
@@ -20,9 +18,7 @@ namespace UnityEngine.Events
 
 		public void Invoke()
 		{
-			if (!target) return;
-			MethodInfo method = Engine.Method(target.GetType(), methodName, argument != null);
-			Engine.Invoke((MonoBehaviour)target, method, argument == null ? null : new[] { argument });
+			if (target) Engine.Send((MonoBehaviour)target, methodName, argument);
 		}
 	}
 }
