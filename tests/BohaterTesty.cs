@@ -90,6 +90,10 @@ public class BohaterTesty
 	public void BohaterWracaPoOdliczaniuZeStatystykami()
 	{
 		Gra.Bitwa();
+		Gra.Panel.poziom = 2;
+		Gra.Bohater.GetChild(0).GetComponent<Bohater>().Statystyki();
+		System.Func<float[]> staty = () => new[] { Gra.Bohater.GetComponent<Dane>().maksymalneZdrowie, Gra.Bohater.GetComponent<Dane>().pancerz, Gra.Bohater.GetComponent<AI>().obrazenia };
+		float[] przed = staty();
 		Gra.Bohater.GetComponent<Dane>().Zaatakowano(10000, true);
 		Gra.Rob("wait 1");
 		Assert.Equal(2, Time.timeScale);
@@ -99,7 +103,7 @@ public class BohaterTesty
 		Gra.Rob("wait 19.5");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Gra.Panel.licznikText.enabled);
-		Assert.Equal(440, Gra.Bohater.GetComponent<Dane>().maksymalneZdrowie);
+		Assert.Equal(przed, staty());
 		Assert.InRange(Gra.Bohater.position.x, -20.5f, -19);
 	}
 

@@ -212,6 +212,11 @@ public class MenuTesty
 		Assert.Equal(new[] { 0, 0 }, SI.ulepszenia);
 		Gra.Rob("wait 5");
 		Assert.Equal(new[] { 0, 1 }, SI.ulepszenia);
+		Panel.ulepszenia[1] = 2;
+		Camera.main.GetComponent<SI>().zloto = 10000;
+		Fala(() => 0);
+		Assert.NotEmpty(Gra.Jednostki("Wrog"));
+		Assert.All(Gra.Jednostki("Wrog"), d => Assert.Equal(15, d.pancerz));
 	}
 
 	[Fact]

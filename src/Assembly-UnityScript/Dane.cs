@@ -14,7 +14,7 @@ public class Dane : MonoBehaviour
     public virtual void Start()
     {
         maksymalneZdrowie = zdrowie;
-        pancerz += Panel.ulepszenia[1] * 10;
+        pancerz += (gameObject.layer % 2 == 0 ? Panel.ulepszenia[1] : SI.ulepszenia[1]) * 10;
     }
 
     public virtual void Zaatakowano(float dmg, bool ignor)

@@ -514,7 +514,7 @@ public class Panel : MonoBehaviour
 		((UnityEngine.Component)canvas.Find("Inter").Find("PasekZdrowia")).gameObject.SetActive(true);
 		yield return new WaitForEndOfFrame();
 		Ulepsz();
-		for (int i = 0; i < poziom; i++)
+		for (int i = 1; i < poziom; i++)
 		{
 			((Bohater)((UnityEngine.Component)bohater.GetChild(0)).GetComponent(typeof(Bohater))).Statystyki();
 		}
