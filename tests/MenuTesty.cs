@@ -215,8 +215,9 @@ public class MenuTesty
 		Panel.ulepszenia[1] = 2;
 		Camera.main.GetComponent<SI>().zloto = 10000;
 		Fala(() => 0);
-		Assert.NotEmpty(Gra.Jednostki("Wrog"));
-		Assert.All(Gra.Jednostki("Wrog"), d => Assert.Equal(15, d.pancerz));
+		wrogowie = Gra.Jednostki("Wrog");
+		Assert.NotEmpty(wrogowie);
+		Assert.All(wrogowie, d => Assert.Equal(15, d.pancerz));
 	}
 
 	[Fact]
