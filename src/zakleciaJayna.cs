@@ -144,9 +144,10 @@ public class ZakleciaJayna : MonoBehaviour
         foreach (Transform cel in komponent)
         {
             a++;
-            if (!cel || cel == gameObject) continue;
+            if (!cel) continue;
 
             Destroy(teleport[a]);
+            if (cel == transform || !cel.GetComponent("AI")) continue;
 
             ((AI)cel.GetComponent("AI")).obrazenia += wartosc;
             ((Dane)cel.GetComponent("Dane")).zdrowie += wartosc * 5;

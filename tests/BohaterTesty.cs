@@ -77,13 +77,16 @@ public class BohaterTesty
 		wrog.Zaatakowano(1000, true);
 		Gra.Rob("wait 0.1");
 		Assert.Equal(2, Gra.Panel.poziom);
+		Assert.Equal(60, Gra.Panel.pd);
 		Assert.Equal(440, bohater.GetComponent<Dane>().maksymalneZdrowie);
 		Assert.Equal(35, bohater.GetComponent<AI>().obrazenia);
 		Assert.NotNull(GameObject.Find("Canvas/ZdolnosciDrzewo(Clone)"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal("no button Zdolnosc0\n", Gra.Rob("press Zdolnosc0"));
 		Gra.Rob("press Zdolnosc1", "press Zdolnosc1", "key escape", "press Menu");
-		Assert.Equal(160, PlayerPrefs.GetInt("0Exp"));
+		Assert.Equal(160, PlayerPrefs.GetInt("00Exp"));
+		Gra.Rob("wait 0.1", "press Profile", "press Profil1", "type Nazwa Ola", "press Utworz", "press Ulepszenia", "press CenaMOC");
+		Assert.Equal("0", Tekst<Text>("Canvas/Ulepszenia/BonusMOC").text);
 	}
 
 	[Fact]
@@ -125,13 +128,14 @@ public class BohaterTesty
 		Assert.InRange(dane.zdrowie, 190, 195);
 		Assert.NotNull(GameObject.Find("Leczenie(Clone)"));
 		Assert.True(Tekst<Text>("Canvas/Inter/Czas/Czas0").enabled);
+		Gra.Panel.armor = 10;
 		Gra.Rob("wait 0.3", "click 1100 50");
-		Assert.Equal(85, dane.pancerz);
+		Assert.Equal(95, dane.pancerz);
 		Assert.Equal(99, bohater.GetComponent<AI>().obrazenia);
 		Assert.True(Tekst<Image>("Canvas/Inter/Zaklecia/E").enabled);
 		Assert.Equal("12", Tekst<Text>("Canvas/Inter/Czas/Czas1").text);
 		Gra.Rob("wait 5");
-		Assert.Equal(35, dane.pancerz);
+		Assert.Equal(15, dane.pancerz);
 		Assert.Null(GameObject.Find("BoskaTarcza(Clone)"));
 		Gra.Rob("click 950 50");
 		Assert.Equal(2, GameObject.FindObjectsOfType<Autodestrukcja>().Length);
@@ -161,8 +165,12 @@ public class BohaterTesty
 		Assert.Equal(410, zywiolak.zdrowie);
 		Assert.Equal(50, zywiolak.GetComponent<AI>().obrazenia);
 		GameObject sojusznik = (GameObject)Object.Instantiate(Gra.Panel.jednostki[0], bohater.position + new Vector3(0, 1, 0), Quaternion.identity);
+		GameObject.Find("GraczBaza").transform.position = bohater.position - new Vector3(0, 1, 0);
 		Gra.Rob("wait 0.3", "click 950 50", "wait 1.1");
 		Assert.Equal(32, sojusznik.GetComponent<AI>().obrazenia);
+		Assert.Equal(30, bohater.GetComponent<AI>().obrazenia);
+		Assert.False(bohater.GetChild(0).GetComponent<Bohater>().stop);
+		Assert.Null(GameObject.Find("Teleportacja(Clone)"));
 		Assert.Equal(1.2f, sojusznik.transform.localScale.x, 2);
 	}
 

@@ -83,16 +83,16 @@ public class MenuTesty
 	public void UlepszeniaKupioneZaExpDzialajaWBitwie()
 	{
 		Gra.Start();
-		PlayerPrefs.SetInt("0Exp", 9000);
+		PlayerPrefs.SetInt("00Exp", 9000);
 		Gra.Rob("press Ulepszenia", "press CenaMOC", "press CenaATAK", "press CenaATAK", "press CenaZDROWIE", "press CenaRUCH");
 		Assert.Equal("5%", Tekst("BonusRUCH").text);
 		for (int i = 0; i < 11; i++) Gra.Rob("press CenaPREMIA", "press CenaSZYBKOSC", "press CenaRUCH");
 		Assert.Equal("EXP: 4100", Tekst("Exp").text);
-		PlayerPrefs.SetInt("0Exp", 99);
+		PlayerPrefs.SetInt("00Exp", 99);
 		Gra.Rob("press CenaPANCERZ");
-		Assert.Equal(99, PlayerPrefs.GetInt("0Exp"));
+		Assert.Equal(99, PlayerPrefs.GetInt("00Exp"));
 		Assert.Equal(new[] { "12", "MAX", "14", "MAX", "MAX", "30", "0" }, new[] { "MOC", "PREMIA", "ATAK", "SZYBKOSC", "RUCH", "ZDROWIE", "PANCERZ" }.Select(s => Tekst("Bonus" + s).text));
-		Assert.Equal(new[] { 1, 10, 2, 10, 10, 1, 0 }, Enumerable.Range(0, 7).Select(i => PlayerPrefs.GetInt("0Stat" + i)));
+		Assert.Equal(new[] { 1, 10, 2, 10, 10, 1, 0 }, Enumerable.Range(0, 7).Select(i => PlayerPrefs.GetInt("00Stat" + i)));
 		Gra.Rob("key escape", "press Graj", "wait 0.2");
 		Panel p = Gra.Panel;
 		Assert.Equal(new[] { 14f, 12f, 30f, 6f, 0.3f, 0.6f }, new[] { p.ad, p.ap, p.hp, p.bonus, p.pr, p.pa }, (a, b) => Math.Abs(a - b) < 1e-4);

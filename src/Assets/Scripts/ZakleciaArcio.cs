@@ -226,7 +226,7 @@ public class ZakleciaArcio : MonoBehaviour
     virtual public void ZakonczWzmocnienie()
     {
         // Wyłączenie wzmocnienia
-        ((Dane)GetComponent(typeof(Dane))).pancerz -= panel.zaklecie[1] * 50 + panel.armor * 2;
+        ((Dane)GetComponent(typeof(Dane))).pancerz -= panel.zaklecie[1] * 70 + panel.armor;
 
         // Usunięcie tarczy
         Destroy(boskaTarcza.gameObject);

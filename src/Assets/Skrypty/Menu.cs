@@ -152,21 +152,21 @@ public class Menu : MonoBehaviour {
 		}
 	}
 	public void Ulepszenie(int i) {
-		float s = PlayerPrefs.GetInt((PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Stat" + i);
+		float s = PlayerPrefs.GetInt(("" + PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Stat" + i);
 		if((i == 1 || i == 3 || i == 4) && 50 <= s * mnoznik[i]) {
 			return;
 		}
-		int e = PlayerPrefs.GetInt((PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Exp") - cena[i];
+		int e = PlayerPrefs.GetInt(("" + PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Exp") - cena[i];
 		if(e < 0) {
 			return;
 		}
 		s += 1;
-		PlayerPrefs.SetInt((PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Stat" + i, (int)s);
-		PlayerPrefs.SetInt((PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Exp", e);
+		PlayerPrefs.SetInt(("" + PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Stat" + i, (int)s);
+		PlayerPrefs.SetInt(("" + PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Exp", e);
 		AktualizacjaUlepszenia(i);
 	}
 	public void AktualizacjaUlepszenia(int i) {
-		string bon = (PlayerPrefs.GetInt((PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Stat" + i) * 1f * mnoznik[i]) + "";
+		string bon = (PlayerPrefs.GetInt(("" + PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Stat" + i) * 1f * mnoznik[i]) + "";
 		if(i == 1 || i == 3 || i == 4) {
 			if(50 <= int.Parse(bon)) {
 				bon = "MAX";
@@ -176,7 +176,7 @@ public class Menu : MonoBehaviour {
 			}
 		}
 		bonus[i].text = bon;
-		punkty.text = "EXP: " + PlayerPrefs.GetInt((PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Exp");
+		punkty.text = "EXP: " + PlayerPrefs.GetInt(("" + PlayerPrefs.GetInt("Profil") + PlayerPrefs.GetInt("Postac")) + "Exp");
 	}
 	public void Wyjscie() {
 		Application.Quit();

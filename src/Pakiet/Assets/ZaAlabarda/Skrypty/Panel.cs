@@ -300,8 +300,8 @@ public class Panel : MonoBehaviour
 				pd += punkty;
 				if (pd > poziom * 40 + 60)
 				{
-					poziom++;
 					pd -= poziom * 40 + 60;
+					poziom++;
 					StartCoroutine(ExpInfo(0, bohater.position));
 					((Bohater)((UnityEngine.Component)bohater.GetChild(0)).GetComponent(typeof(Bohater))).Statystyki();
 					NowyObiekt(zdolnosciDrzewo);
@@ -315,7 +315,7 @@ public class Panel : MonoBehaviour
 		int profil = PlayerPrefs.GetInt("Profil");
 		for (int i = 0; i < 9; i++)
 		{
-			PlayerPrefs.SetInt(profil + i + "Exp", PlayerPrefs.GetInt(profil + i + "Exp") + exp);
+			PlayerPrefs.SetInt(profil + "" + i + "Exp", PlayerPrefs.GetInt(profil + "" + i + "Exp") + exp);
 		}
 	}
 
@@ -534,13 +534,13 @@ public class Panel : MonoBehaviour
 
 	public virtual void PoczatkoweUlepszenia(float[] mnoznik, int profil)
 	{
-		ad = (float)PlayerPrefs.GetInt(profil + idBohater + "Stat" + 2) * 1f * mnoznik[2];
-		ap = (float)PlayerPrefs.GetInt(profil + idBohater + "Stat" + 0) * 1f * mnoznik[0];
-		hp = (float)PlayerPrefs.GetInt(profil + idBohater + "Stat" + 5) * 1f * mnoznik[5];
-		armor = (float)PlayerPrefs.GetInt(profil + idBohater + "Stat" + 6) * 1f * mnoznik[6];
-		pa = (float)(1 - PlayerPrefs.GetInt(profil + idBohater + "Stat" + 3) * 1f * mnoznik[3] / 100.0);
-		bonus = ap * (float)PlayerPrefs.GetInt(profil + idBohater + "Stat" + 1) * 1f * mnoznik[1] / 100f;
-		pr = (float)PlayerPrefs.GetInt(profil + idBohater + "Stat" + 4) * 1f * mnoznik[4] / 100f;
+		ad = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 2) * 1f * mnoznik[2];
+		ap = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 0) * 1f * mnoznik[0];
+		hp = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 5) * 1f * mnoznik[5];
+		armor = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 6) * 1f * mnoznik[6];
+		pa = (float)(1 - PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 3) * 1f * mnoznik[3] / 100.0);
+		bonus = ap * (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 1) * 1f * mnoznik[1] / 100f;
+		pr = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 4) * 1f * mnoznik[4] / 100f;
 		Ulepsz();
 	}
 
