@@ -6,14 +6,14 @@ public class SwiatloPunkt : MonoBehaviour {
 	public float czas;
 	public int wielkosc;
 	public IEnumerator Start () {
-		float a = (((float)(transform.localScale.x))) * ((float)(2));
-		Light b = ((Light)(((Component)((Transform)(transform.GetChild(0))))).GetComponent<Light>());
-		int c = 0;
-		while (c < wielkosc) {
-			b.range = b.range + a;
-			b.intensity = b.intensity + a / ((float)(20));
+		float przyrost = transform.localScale.x * 2;
+		Light swiatlo = transform.GetChild(0).GetComponent<Light>();
+		int i = 0;
+		while (i < wielkosc) {
+			swiatlo.range = swiatlo.range + przyrost;
+			swiatlo.intensity = swiatlo.intensity + przyrost / 20;
 			yield return new WaitForSeconds(czas);
-			++c;
+			++i;
 		}
 	}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Sklep : MonoBehaviour {
@@ -15,30 +14,30 @@ public class Sklep : MonoBehaviour {
 	private Text zdrowieText;
 	private Text obrazeniaText;
 	public void Start () {
-		obrazeniaText = ((Text)(object)((Component)((Transform)(transform.Find("ObrazeniaText"))).GetComponent(typeof(Text))));
-		zdrowieText = ((Text)(object)((Component)((Transform)(transform.Find("ZdrowieText"))).GetComponent(typeof(Text))));
-		zlotoText = ((Text)(object)((Component)((Transform)(transform.Find("ZlotoText"))).GetComponent(typeof(Text))));
+		obrazeniaText = (Text)transform.Find("ObrazeniaText").GetComponent(typeof(Text));
+		zdrowieText = (Text)transform.Find("ZdrowieText").GetComponent(typeof(Text));
+		zlotoText = (Text)transform.Find("ZlotoText").GetComponent(typeof(Text));
 		napis = transform.Find("Napis");
-		przycisk = ((GameObject)(((Component)((Transform)(transform.Find("Przycisk")))).gameObject));
+		przycisk = transform.Find("Przycisk").gameObject;
 		przycisk.SetActive(false);
-		kwadrat.position = ((Vector3)(new Vector2(((float)(1000)), ((float)(1000)))));
-		panel = ((Panel)(object)(GameObject.FindGameObjectWithTag("MainCamera")).GetComponent(typeof(Panel)));
+		kwadrat.position = new Vector2(1000, 1000);
+		panel = (Panel)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Panel));
 		int a = 0;
-		while (a < ((System.Array)(panel.szkolenie)).Length) {
+		while (a < panel.szkolenie.Length) {
 			Napis(a);
 			++a;
 		}
 		a = 5;
-		while (a > PlayerPrefs.GetInt(RuntimeServices.op_Addition(PlayerPrefs.GetInt("Profil"), "Poziom"))) {
-			Destroy(((GameObject)(((Component)((Transform)(((Transform)(transform.Find("Jednostki")).GetChild(a))))).gameObject)));
-			Destroy(((GameObject)(((Component)((Transform)(((Transform)(transform.Find("Napis")).GetChild(a))))).gameObject)));
+		while (a > PlayerPrefs.GetInt(PlayerPrefs.GetInt("Profil") + "Poziom")) {
+			Destroy(transform.Find("Jednostki").GetChild(a).gameObject);
+			Destroy(transform.Find("Napis").GetChild(a).gameObject);
 			--a;
 		}
 		Ulepszenia();
 	}
 
 	public void Akcja (Transform pozycja) {
-		id = (((int)(((Vector3)(pozycja.localPosition)).z)));
+		id = (int)pozycja.localPosition.z;
 		if (id > 7 && Panel.ulepszenia[id % 2] < 3) {
 			if (id % 2 == 0) {
 				id = 8;
@@ -47,80 +46,80 @@ public class Sklep : MonoBehaviour {
 			}
 			id += Panel.ulepszenia[id % 2] * 2;
 		}
-		int b = panel.koszt[id];
-		bool c = true;
+		int cena = panel.koszt[id];
+		bool stac = true;
 		kwadrat.position = pozycja.position;
-		if (id < ((System.Array)(panel.jednostki)).Length) {
-			obrazeniaText.text = RuntimeServices.op_Addition("DMG:\t", ((AI)panel.jednostki[id].GetComponent(typeof(AI))).obrazenia);
-			zdrowieText.text = RuntimeServices.op_Addition("HP:\t", ((Dane)panel.jednostki[id].GetComponent(typeof(Dane))).zdrowie);
+		if (id < panel.jednostki.Length) {
+			obrazeniaText.text = "DMG:\t" + ((AI)panel.jednostki[id].GetComponent(typeof(AI))).obrazenia;
+			zdrowieText.text = "HP:\t" + ((Dane)panel.jednostki[id].GetComponent(typeof(Dane))).zdrowie;
 		} else {
 			obrazeniaText.text = string.Empty;
 			zdrowieText.text = string.Empty;
 		}
-		zlotoText.text = RuntimeServices.op_Addition("COST:\t", b);
-		if (panel.zloto < b) {
-			((Graphic)zlotoText).color = ((Color)(new Color32(((byte)(255)), ((byte)(0)), ((byte)(0)), ((byte)(255)))));
-			c = false;
+		zlotoText.text = "COST:\t" + cena;
+		if (panel.zloto < cena) {
+			zlotoText.color = new Color32(255, 0, 0, 255);
+			stac = false;
 		} else {
-			((Graphic)zlotoText).color = ((Color)(new Color32(((byte)(255)), ((byte)(255)), ((byte)(255)), ((byte)(255)))));
+			zlotoText.color = new Color32(255, 255, 255, 255);
 		}
-		if (przycisk.activeSelf != c) {
-			przycisk.SetActive(c);
+		if (przycisk.activeSelf != stac) {
+			przycisk.SetActive(stac);
 		}
 	}
 
 	public void Kup () {
-		if (id < ((System.Array)(panel.jednostki)).Length) {
-			panel.szkolenie[id] = (panel.szkolenie[id] + 1);
+		if (id < panel.jednostki.Length) {
+			panel.szkolenie[id]++;
 			Napis(id);
-		} else if (id == ((System.Array)(panel.jednostki)).Length) {
-			panel.przychod = (panel.przychod + panel.kopalnia);
+		} else if (id == panel.jednostki.Length) {
+			panel.przychod += panel.kopalnia;
 		} else {
 			if (Panel.ulepszenia[id % 2] == 3) {
 				return;
 			}
-			Panel.ulepszenia[id % 2] = (Panel.ulepszenia[id % 2] + 1);
+			Panel.ulepszenia[id % 2]++;
 			Ulepszenia();
 		}
 		panel.zloto = panel.zloto - panel.koszt[id];
-		panel.zlotoText.text = RuntimeServices.op_Addition(panel.zloto, string.Empty);
+		panel.zlotoText.text = panel.zloto + "";
 		KupAkcja();
 	}
 
 	public void Update () {
 		if (Input.GetKeyDown(KeyCode.Escape)) {
-			panel.Wyjdz(((GameObject)(this.gameObject)));
+			panel.Wyjdz(gameObject);
 		}
 	}
 
 	public void Napis (int i) {
 		if (panel.szkolenie[i] != 0) {
-			((Text)napis.GetChild(i).GetComponent(typeof(Text))).text = RuntimeServices.op_Addition(panel.szkolenie[i], string.Empty);
+			((Text)napis.GetChild(i).GetComponent(typeof(Text))).text = panel.szkolenie[i] + "";
 		} else {
 			((Text)napis.GetChild(i).GetComponent(typeof(Text))).text = string.Empty;
 		}
 	}
 
 	public void Ulepszenia () {
-		Transform a = transform.Find("Badania").Find("Atak");
+		Transform badanie = transform.Find("Badania").Find("Atak");
 		if (Panel.ulepszenia[0] == 3) {
-			if (((bool)(((UnityEngine.Object)(a))))) {
-				Destroy(((GameObject)(((Component)(a)).gameObject)));
-				kwadrat.position = ((Vector3)(new Vector2(((float)(1000)), ((float)(1000)))));
+			if (badanie) {
+				Destroy(badanie.gameObject);
+				kwadrat.position = new Vector2(1000, 1000);
 				przycisk.SetActive(false);
 			}
 		} else if (Panel.ulepszenia[0] != 0) {
-			((Image)a.GetComponent(typeof(Image))).sprite = atak[Panel.ulepszenia[0] - 1];
+			((Image)badanie.GetComponent(typeof(Image))).sprite = atak[Panel.ulepszenia[0] - 1];
 		}
-		a = transform.Find("Badania").Find("Obrona");
+		badanie = transform.Find("Badania").Find("Obrona");
 		if (Panel.ulepszenia[1] == 3) {
-			if (((bool)(((UnityEngine.Object)(a))))) {
-				Destroy(((GameObject)(((Component)(a)).gameObject)));
-				kwadrat.position = ((Vector3)(new Vector2(((float)(1000)), ((float)(1000)))));
+			if (badanie) {
+				Destroy(badanie.gameObject);
+				kwadrat.position = new Vector2(1000, 1000);
 				przycisk.SetActive(false);
 			}
 		} else if (Panel.ulepszenia[1] != 0) {
-			((Image)a.GetComponent(typeof(Image))).sprite = obrona[Panel.ulepszenia[1] - 1];
+			((Image)badanie.GetComponent(typeof(Image))).sprite = obrona[Panel.ulepszenia[1] - 1];
 		}
 	}
 
@@ -133,24 +132,24 @@ public class Sklep : MonoBehaviour {
 			}
 			id += Panel.ulepszenia[id % 2] * 2;
 		}
-		int b = panel.koszt[id];
-		bool c = true;
-		if (id < ((System.Array)(panel.jednostki)).Length) {
-			obrazeniaText.text = RuntimeServices.op_Addition("DMG:\t", ((AI)panel.jednostki[id].GetComponent(typeof(AI))).obrazenia);
-			zdrowieText.text = RuntimeServices.op_Addition("HP:\t", ((Dane)panel.jednostki[id].GetComponent(typeof(Dane))).zdrowie);
+		int cena = panel.koszt[id];
+		bool stac = true;
+		if (id < panel.jednostki.Length) {
+			obrazeniaText.text = "DMG:\t" + ((AI)panel.jednostki[id].GetComponent(typeof(AI))).obrazenia;
+			zdrowieText.text = "HP:\t" + ((Dane)panel.jednostki[id].GetComponent(typeof(Dane))).zdrowie;
 		} else {
 			obrazeniaText.text = string.Empty;
 			zdrowieText.text = string.Empty;
 		}
-		zlotoText.text = RuntimeServices.op_Addition("COST:\t", b);
-		if (panel.zloto < b) {
-			((Graphic)zlotoText).color = ((Color)(new Color32(((byte)(255)), ((byte)(0)), ((byte)(0)), ((byte)(255)))));
-			c = false;
+		zlotoText.text = "COST:\t" + cena;
+		if (panel.zloto < cena) {
+			zlotoText.color = new Color32(255, 0, 0, 255);
+			stac = false;
 		} else {
-			((Graphic)zlotoText).color = ((Color)(new Color32(((byte)(255)), ((byte)(255)), ((byte)(255)), ((byte)(255)))));
+			zlotoText.color = new Color32(255, 255, 255, 255);
 		}
-		if (przycisk.activeSelf != c) {
-			przycisk.SetActive(c);
+		if (przycisk.activeSelf != stac) {
+			przycisk.SetActive(stac);
 		}
 	}
 }
