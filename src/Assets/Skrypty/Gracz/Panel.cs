@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -82,7 +81,7 @@ public class Panel : MonoBehaviour
 	{
 		ulepszenia = new int[2];
 		Time.timeScale = 1f;
-		Camera.main.aspect = 1.7777778f;
+		Camera.main.aspect = 16f / 9f;
 		kopalnia = 20;
 		przychod = 35;
 		zloto = 250;
@@ -94,17 +93,17 @@ public class Panel : MonoBehaviour
 		int profil = PlayerPrefs.GetInt("Profil");
 		Zasoby zasoby = (Zasoby)GetComponent(typeof(Zasoby));
 		GameObject wzor = zasoby.mapy[PlayerPrefs.GetInt(profil + "Poziom") % zasoby.mapy.Length];
-		GameObject mapa = (GameObject)Instantiate((UnityEngine.Object)wzor, wzor.transform.position, Quaternion.identity);
+		GameObject mapa = (GameObject)Instantiate(wzor, wzor.transform.position, Quaternion.identity);
 		float granica = mapa.transform.position.x * -1f;
 		max = granica - 5f;
 		List<Transform> wieze = new List<Transform>();
 		float przesuniecie = 0.625f;
-		for (int i = 10; (float)i < granica; i += 10)
+		for (int i = 10; i < granica; i += 10)
 		{
-			mapa = (GameObject)Instantiate((UnityEngine.Object)zasoby.wieze[0], new Vector2((float)i * -1f, przesuniecie), Quaternion.Euler(0f, 180f, -60f));
+			mapa = (GameObject)Instantiate(zasoby.wieze[0], new Vector2(i * -1f, przesuniecie), Quaternion.Euler(0f, 180f, -60f));
 			wieze.Add(mapa.transform);
 			przesuniecie *= -1f;
-			mapa = (GameObject)Instantiate((UnityEngine.Object)zasoby.wieze[0], new Vector2(i, przesuniecie), Quaternion.Euler(0f, 180f, -60f));
+			mapa = (GameObject)Instantiate(zasoby.wieze[0], new Vector2(i, przesuniecie), Quaternion.Euler(0f, 180f, -60f));
 			mapa.layer++;
 			mapa.tag = "Wrog";
 			mapa.transform.GetChild(0).gameObject.layer++;
@@ -123,16 +122,16 @@ public class Panel : MonoBehaviour
 				skala += 0.15f;
 			}
 			item.localScale *= skala;
-			Dane dane = (Dane)((UnityEngine.Component)item).GetComponent(typeof(Dane));
+			Dane dane = (Dane)item.GetComponent(typeof(Dane));
 			dane.zdrowie = (dane.zdrowie + etap * 50f) * mnoznikSily;
 			dane.pancerz = (dane.pancerz + etap * 10f) * mnoznikSily;
-			dane.punkty = (int)(((float)dane.punkty + etap * 5f) * mnoznikSily);
-			((Wieza)((UnityEngine.Component)item.GetChild(0)).GetComponent(typeof(Wieza))).obrazenia = (((Wieza)((UnityEngine.Component)item.GetChild(0)).GetComponent(typeof(Wieza))).obrazenia + etap * 5f) * mnoznikSily;
+			dane.punkty = (int)((dane.punkty + etap * 5f) * mnoznikSily);
+			((Wieza)item.GetChild(0).GetComponent(typeof(Wieza))).obrazenia = (((Wieza)item.GetChild(0).GetComponent(typeof(Wieza))).obrazenia + etap * 5f) * mnoznikSily;
 			indeks++;
 		}
 		idBohater = PlayerPrefs.GetInt("Postac");
 		bohaterowie = zasoby.bohaterowie[idBohater];
-		bohater = ((GameObject)Instantiate((UnityEngine.Object)bohaterowie, new Vector2(0f, 0f), Quaternion.identity)).transform;
+		bohater = ((GameObject)Instantiate(bohaterowie, new Vector2(0f, 0f), Quaternion.identity)).transform;
 		Transform inter = canvas.Find("Inter");
 		Transform czary = inter.Find("Zaklecia");
 		for (int j = 0; j < 4; j++)
@@ -147,17 +146,17 @@ public class Panel : MonoBehaviour
 		}
 		if (PlayerPrefs.GetString("Opcje").Substring(1, 1) == "1")
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.Component)this).GetComponent<AudioSource>());
+			Destroy(GetComponent<AudioSource>());
 		}
 		else
 		{
-			((UnityEngine.Component)this).GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Play();
 		}
-		StartCoroutine(Napis(((UnityEngine.Component)((UnityEngine.Component)canvas.Find("Napis")).GetComponent(typeof(Text))).GetComponent<Text>(), profil));
+		StartCoroutine(Napis(canvas.Find("Napis").GetComponent<Text>(), profil));
 		StartCoroutine(TworzJednostki());
 		yield return new WaitForSeconds(0.1f);
 		PoczatkoweUlepszenia(zasoby.mnoznik, profil);
-		UnityEngine.Object.Destroy(zasoby);
+		Destroy(zasoby);
 		graczBaza = GameObject.Find("GraczBaza").transform;
 		float xGracz = (granica - 2f) * -1f;
 		Vector3 position = graczBaza.position;
@@ -217,11 +216,11 @@ public class Panel : MonoBehaviour
 	{
 		blokada = true;
 		Time.timeScale = 0f;
-		((Component)canvas.GetChild(0)).gameObject.SetActive(false);
-		((Component)canvasSkalowanie).gameObject.SetActive(false);
-		GameObject obiekt = (GameObject)Instantiate((UnityEngine.Object)nowy, canvas.position, Quaternion.identity);
-		((Component)obiekt.transform).transform.SetParent(canvas);
-		((Component)obiekt.transform).transform.localScale = Vector3.one;
+		canvas.GetChild(0).gameObject.SetActive(false);
+		canvasSkalowanie.gameObject.SetActive(false);
+		GameObject obiekt = (GameObject)Instantiate(nowy, canvas.position, Quaternion.identity);
+		obiekt.transform.SetParent(canvas);
+		obiekt.transform.localScale = Vector3.one;
 		krainaCzarow.SetActive(true);
 	}
 
@@ -230,9 +229,9 @@ public class Panel : MonoBehaviour
 		blokada = false;
 		okres = 5;
 		Time.timeScale = uplywCzasu;
-		((Component)canvas.GetChild(0)).gameObject.SetActive(true);
-		((Component)canvasSkalowanie).gameObject.SetActive(true);
-		UnityEngine.Object.Destroy(obiekt);
+		canvas.GetChild(0).gameObject.SetActive(true);
+		canvasSkalowanie.gameObject.SetActive(true);
+		Destroy(obiekt);
 		krainaCzarow.SetActive(false);
 	}
 
@@ -244,10 +243,10 @@ public class Panel : MonoBehaviour
 		yield return new WaitForSeconds(2f);
 		while (true)
 		{
-			pozycja = new Vector2(0f - max, 0f);
+			pozycja = new Vector2(-max, 0f);
 			zloto += przychod;
 			zlotoText.text = zloto + "";
-			int licznik = default(int);
+			int licznik = 0;
 			for (int i = 0; i < ilosc; i++)
 			{
 				licznik += szkolenie[i];
@@ -257,7 +256,7 @@ public class Panel : MonoBehaviour
 			{
 				licznik -= 5;
 			}
-			pozycja.x += (float)j * odleglosc;
+			pozycja.x += j * odleglosc;
 			Formacja(4);
 			Formacja(0);
 			Formacja(5);
@@ -272,13 +271,13 @@ public class Panel : MonoBehaviour
 	{
 		for (int i = 0; i < szkolenie[liczba]; i++)
 		{
-			UnityEngine.Object.Instantiate(jednostki[liczba], pozycja, Quaternion.identity);
-			if (!(pozycja.y > -2f))
+			Instantiate(jednostki[liczba], pozycja, Quaternion.identity);
+			if (pozycja.y <= -2f)
 			{
 				pozycja.y = 0f;
 				pozycja.x -= odleglosc;
 			}
-			else if (!(pozycja.y <= 0f))
+			else if (pozycja.y > 0f)
 			{
 				pozycja.y *= -1f;
 			}
@@ -295,7 +294,7 @@ public class Panel : MonoBehaviour
 		{
 			exp += punkty;
 			StartCoroutine(ExpInfo(punkty, pozycja));
-			if (!(poziom >= 18))
+			if (poziom < 18)
 			{
 				pd += punkty;
 				if (pd > poziom * 40 + 60)
@@ -303,7 +302,7 @@ public class Panel : MonoBehaviour
 					pd -= poziom * 40 + 60;
 					poziom++;
 					StartCoroutine(ExpInfo(0, bohater.position));
-					((Bohater)((UnityEngine.Component)bohater.GetChild(0)).GetComponent(typeof(Bohater))).Statystyki();
+					((Bohater)bohater.GetChild(0).GetComponent(typeof(Bohater))).Statystyki();
 					NowyObiekt(zdolnosciDrzewo);
 				}
 			}
@@ -321,15 +320,15 @@ public class Panel : MonoBehaviour
 
 	public virtual IEnumerator ExpInfo(int punkty, Vector3 pozycja)
 	{
-		Transform obiekt = ((GameObject)Instantiate((UnityEngine.Object)expInfo, pozycja - new Vector3(0f, 4f, 5f), Quaternion.identity)).transform;
+		Transform obiekt = ((GameObject)Instantiate(expInfo, pozycja - new Vector3(0f, 4f, 5f), Quaternion.identity)).transform;
 		obiekt.SetParent(canvasSkalowanie);
 		if (punkty != 0)
 		{
-			((Text)((UnityEngine.Component)obiekt).GetComponent(typeof(Text))).text = "+" + punkty + "EXP";
+			((Text)obiekt.GetComponent(typeof(Text))).text = "+" + punkty + "EXP";
 		}
 		else
 		{
-			((Text)((UnityEngine.Component)obiekt).GetComponent(typeof(Text))).text = "Level Up!";
+			((Text)obiekt.GetComponent(typeof(Text))).text = "Level Up!";
 		}
 		for (int i = 0; i < 40; i++)
 		{
@@ -338,7 +337,7 @@ public class Panel : MonoBehaviour
 			obiekt.position = position;
 			yield return new WaitForSeconds(0.025f);
 		}
-		UnityEngine.Object.Destroy(((UnityEngine.Component)obiekt).gameObject);
+		Destroy(obiekt.gameObject);
 	}
 
 	public virtual void Dotyk()
@@ -346,19 +345,19 @@ public class Panel : MonoBehaviour
 		Touch touch = Input.GetTouch(0);
 		if (touch.phase == TouchPhase.Began)
 		{
-			Vector3 vector = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-			int indeks = default(int);
-			if (!(vector.y <= 0.9f))
+			Vector3 ekran = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+			int indeks = 0;
+			if (ekran.y > 0.9f)
 			{
-				if (!(vector.x >= 0.12f))
+				if (ekran.x < 0.12f)
 				{
 					NowyObiekt(sklepik);
 					okres = 10;
 				}
 			}
-			else if (!(vector.y >= 0.16f))
+			else if (ekran.y < 0.16f)
 			{
-				if (!(vector.x >= 0.07f))
+				if (ekran.x < 0.07f)
 				{
 					WskazBohatera();
 					StartCoroutine(Blokada());
@@ -372,9 +371,9 @@ public class Panel : MonoBehaviour
 						{
 							indeks++;
 						}
-						if (!(vector.x <= prog) && zaklecie[indeks] > 0)
+						if (ekran.x > prog && zaklecie[indeks] > 0)
 						{
-							((UnityEngine.Component)bohater).SendMessage("Czar", indeks);
+							bohater.SendMessage("Czar", indeks);
 							StartCoroutine(Blokada());
 							okres = 10;
 							break;
@@ -388,37 +387,37 @@ public class Panel : MonoBehaviour
 		{
 			if (touch.phase == TouchPhase.Moved)
 			{
-				if (!(touch.deltaPosition.magnitude <= 0.5f))
+				if (touch.deltaPosition.magnitude > 0.5f)
 				{
 					float wspolczynnik = Time.deltaTime / touch.deltaTime;
 					if (wspolczynnik == 0f || float.IsNaN(wspolczynnik) || float.IsInfinity(wspolczynnik))
 					{
 						wspolczynnik = 0.1f;
 					}
-					Vector2 vector2 = touch.deltaPosition * wspolczynnik;
-					Vector3 vector3 = new Vector3(-vector2.x * 0.025f, 0f, 0f);
-					((UnityEngine.Component)this).transform.Translate(vector3);
-					((UnityEngine.Component)this).transform.position = new Vector3(Mathf.Clamp(((UnityEngine.Component)this).transform.position.x, 0f - max, max), -6f, -8f);
+					Vector2 przesuniecie = touch.deltaPosition * wspolczynnik;
+					Vector3 ruch = new Vector3(-przesuniecie.x * 0.025f, 0f, 0f);
+					transform.Translate(ruch);
+					transform.position = new Vector3(Mathf.Clamp(transform.position.x, -max, max), -6f, -8f);
 					okres = 2;
 					return;
 				}
 			}
-			if (touch.phase == TouchPhase.Ended && okres <= 0 && (bool)bohater)
+			if (touch.phase == TouchPhase.Ended && okres <= 0 && bohater)
 			{
-				Vector3 vector4 = ((WyznaczanieDystansu)((UnityEngine.Component)this).GetComponent(typeof(WyznaczanieDystansu))).GetWorldPositionOnPlane(touch.position);
-				RaycastHit2D trafienie = Physics2D.Raycast((Vector2)vector4, Vector2.zero, 100f, (int)maska);
-				Bohater bohater = (Bohater)((UnityEngine.Component)this.bohater.GetChild(0)).GetComponent(typeof(Bohater));
+				Vector3 punkt = ((WyznaczanieDystansu)GetComponent(typeof(WyznaczanieDystansu))).GetWorldPositionOnPlane(touch.position);
+				RaycastHit2D trafienie = Physics2D.Raycast(punkt, Vector2.zero, 100f, maska);
+				Bohater bohater = (Bohater)this.bohater.GetChild(0).GetComponent(typeof(Bohater));
 				if (!bohater.stop)
 				{
-					if ((bool)trafienie && (trafienie.transform != null))
+					if (trafienie && trafienie.transform != null)
 					{
 						bohater.cel = trafienie.transform;
 					}
-					else if ((bool)bohater.cel)
+					else if (bohater.cel)
 					{
 						bohater.cel = null;
 					}
-					bohater.Droga(vector4);
+					bohater.Droga(punkt);
 				}
 				okres = 5;
 			}
@@ -427,25 +426,25 @@ public class Panel : MonoBehaviour
 
 	public virtual void Myszka()
 	{
-		float x = Mathf.Clamp(((UnityEngine.Component)this).transform.position.x + Input.GetAxis("Horizontal") * 0.5f, 0f - max, max);
-		Vector3 position = ((UnityEngine.Component)this).transform.position;
+		float x = Mathf.Clamp(transform.position.x + Input.GetAxis("Horizontal") * 0.5f, -max, max);
+		Vector3 position = transform.position;
 		position.x = x;
-		((UnityEngine.Component)this).transform.position = position;
-		if (Input.GetMouseButtonDown(0) && (bool)bohater)
+		transform.position = position;
+		if (Input.GetMouseButtonDown(0) && bohater)
 		{
-			Vector3 vector = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-			int indeks = default(int);
-			if (!(vector.y <= 0.9f))
+			Vector3 ekran = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+			int indeks = 0;
+			if (ekran.y > 0.9f)
 			{
-				if (!(vector.x >= 0.12f))
+				if (ekran.x < 0.12f)
 				{
 					NowyObiekt(sklepik);
 					StartCoroutine(Blokada());
 				}
 			}
-			else if (!(vector.y >= 0.16f))
+			else if (ekran.y < 0.16f)
 			{
-				if (!(vector.x >= 0.07f))
+				if (ekran.x < 0.07f)
 				{
 					WskazBohatera();
 					StartCoroutine(Blokada());
@@ -459,9 +458,9 @@ public class Panel : MonoBehaviour
 						{
 							indeks++;
 						}
-						if (!(vector.x <= prog) && zaklecie[indeks] > 0)
+						if (ekran.x > prog && zaklecie[indeks] > 0)
 						{
-							((UnityEngine.Component)this.bohater).SendMessage("Czar", indeks);
+							this.bohater.SendMessage("Czar", indeks);
 							StartCoroutine(Blokada());
 							return;
 						}
@@ -469,20 +468,20 @@ public class Panel : MonoBehaviour
 					}
 				}
 			}
-			Vector3 vector2 = ((WyznaczanieDystansu)((UnityEngine.Component)this).GetComponent(typeof(WyznaczanieDystansu))).GetWorldPositionOnPlane(Input.mousePosition);
-			RaycastHit2D trafienie = Physics2D.Raycast((Vector2)vector2, Vector2.zero, 100f, (int)maska);
-			Bohater bohater = (Bohater)((UnityEngine.Component)this.bohater.GetChild(0)).GetComponent(typeof(Bohater));
+			Vector3 punkt = ((WyznaczanieDystansu)GetComponent(typeof(WyznaczanieDystansu))).GetWorldPositionOnPlane(Input.mousePosition);
+			RaycastHit2D trafienie = Physics2D.Raycast(punkt, Vector2.zero, 100f, maska);
+			Bohater bohater = (Bohater)this.bohater.GetChild(0).GetComponent(typeof(Bohater));
 			if (!bohater.stop)
 			{
-				if ((bool)trafienie && (trafienie.transform != null))
+				if (trafienie && trafienie.transform != null)
 				{
 					bohater.cel = trafienie.transform;
 				}
-				else if ((bool)bohater.cel)
+				else if (bohater.cel)
 				{
 					bohater.cel = null;
 				}
-				bohater.Droga(vector2);
+				bohater.Droga(punkt);
 			}
 		}
 	}
@@ -494,29 +493,29 @@ public class Panel : MonoBehaviour
 
 	public virtual IEnumerator Wskrzes()
 	{
-		((UnityEngine.Component)bohater).SendMessage("WylaczCzas");
-		UnityEngine.Object.Destroy(((UnityEngine.Component)bohater).gameObject);
-		((UnityEngine.Component)canvas.Find("Inter").Find("Zaklecia")).gameObject.SetActive(false);
-		((UnityEngine.Component)canvas.Find("Inter").Find("PasekZdrowia")).gameObject.SetActive(false);
+		bohater.SendMessage("WylaczCzas");
+		Destroy(bohater.gameObject);
+		canvas.Find("Inter").Find("Zaklecia").gameObject.SetActive(false);
+		canvas.Find("Inter").Find("PasekZdrowia").gameObject.SetActive(false);
 		uplywCzasu = 2;
 		Time.timeScale = uplywCzasu;
-		((Behaviour)licznikText).enabled = true;
+		licznikText.enabled = true;
 		for (int i = 40; i > 0; i--)
 		{
 			licznikText.text = i + "";
 			yield return new WaitForSeconds(1f);
 		}
-		((Behaviour)licznikText).enabled = false;
+		licznikText.enabled = false;
 		uplywCzasu = 1;
 		Time.timeScale = uplywCzasu;
-		bohater = ((GameObject)Instantiate((UnityEngine.Object)bohaterowie, new Vector2(0f - max, 0f), Quaternion.identity)).transform;
-		((UnityEngine.Component)canvas.Find("Inter").Find("Zaklecia")).gameObject.SetActive(true);
-		((UnityEngine.Component)canvas.Find("Inter").Find("PasekZdrowia")).gameObject.SetActive(true);
+		bohater = ((GameObject)Instantiate(bohaterowie, new Vector2(-max, 0f), Quaternion.identity)).transform;
+		canvas.Find("Inter").Find("Zaklecia").gameObject.SetActive(true);
+		canvas.Find("Inter").Find("PasekZdrowia").gameObject.SetActive(true);
 		yield return new WaitForEndOfFrame();
 		Ulepsz();
 		for (int i = 1; i < poziom; i++)
 		{
-			((Bohater)((UnityEngine.Component)bohater.GetChild(0)).GetComponent(typeof(Bohater))).Statystyki();
+			((Bohater)bohater.GetChild(0).GetComponent(typeof(Bohater))).Statystyki();
 		}
 	}
 
@@ -527,37 +526,37 @@ public class Panel : MonoBehaviour
 			StartCoroutine(Blokada());
 		}
 		float x = bohater.position.x;
-		Vector3 position = ((UnityEngine.Component)this).transform.position;
+		Vector3 position = transform.position;
 		position.x = x;
-		((UnityEngine.Component)this).transform.position = position;
+		transform.position = position;
 	}
 
 	public virtual void PoczatkoweUlepszenia(float[] mnoznik, int profil)
 	{
-		ad = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 2) * 1f * mnoznik[2];
-		ap = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 0) * 1f * mnoznik[0];
-		hp = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 5) * 1f * mnoznik[5];
-		armor = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 6) * 1f * mnoznik[6];
+		ad = PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 2) * 1f * mnoznik[2];
+		ap = PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 0) * 1f * mnoznik[0];
+		hp = PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 5) * 1f * mnoznik[5];
+		armor = PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 6) * 1f * mnoznik[6];
 		pa = (float)(1 - PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 3) * 1f * mnoznik[3] / 100.0);
-		bonus = ap * (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 1) * 1f * mnoznik[1] / 100f;
-		pr = (float)PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 4) * 1f * mnoznik[4] / 100f;
+		bonus = ap * PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 1) * 1f * mnoznik[1] / 100f;
+		pr = PlayerPrefs.GetInt(profil + "" + idBohater + "Stat" + 4) * 1f * mnoznik[4] / 100f;
 		Ulepsz();
 	}
 
 	public virtual void Ulepsz()
 	{
-		Dane dane = (Dane)((UnityEngine.Component)bohater).GetComponent(typeof(Dane));
+		Dane dane = (Dane)bohater.GetComponent(typeof(Dane));
 		dane.zdrowie += hp;
 		dane.maksymalneZdrowie += hp;
 		dane.pancerz += armor;
-		AI aI = (AI)((UnityEngine.Component)bohater).GetComponent(typeof(AI));
-		aI.obrazenia += ad + bonus;
-		float predkoscAtaku = aI.predkoscAtaku;
-		aI.predkoscAtaku *= pa;
-		aI.atakCzas = aI.predkoscAtaku / 2f;
-		aI.model["Szkielet|attack1"].speed = predkoscAtaku / aI.predkoscAtaku;
-		aI.predkoscRuchu *= (1f + pr);
-		aI.model["Szkielet|walk"].speed = aI.predkoscRuchu / 0.05f;
+		AI ai = (AI)bohater.GetComponent(typeof(AI));
+		ai.obrazenia += ad + bonus;
+		float predkoscAtaku = ai.predkoscAtaku;
+		ai.predkoscAtaku *= pa;
+		ai.atakCzas = ai.predkoscAtaku / 2f;
+		ai.model["Szkielet|attack1"].speed = predkoscAtaku / ai.predkoscAtaku;
+		ai.predkoscRuchu *= (1f + pr);
+		ai.model["Szkielet|walk"].speed = ai.predkoscRuchu / 0.05f;
 	}
 
 	public virtual IEnumerator Blokada()
