@@ -318,7 +318,4 @@ public class ZakleciaArcio : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         panel.blokada = false;
     }
-
-    // Main method
-    virtual public void Main() { }
 }

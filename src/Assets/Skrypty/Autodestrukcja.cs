@@ -10,8 +10,4 @@ public class Autodestrukcja : MonoBehaviour
         yield return new WaitForSeconds(czas);
         GameObject.Destroy(gameObject);
     }
-
-    public virtual void Main()
-    {
-    }
 }

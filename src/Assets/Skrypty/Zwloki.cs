@@ -9,11 +9,9 @@ public class Zwloki : MonoBehaviour {
 		if (transform.childCount > 0) {
 			Transform dziecko = transform.GetChild(0);
 			for (int a = 0; a < 25; a++) {
-				float temp;
-				Vector3 temp2 = dziecko.transform.position,
-				temp3;
-				temp2.z = temp = dziecko.transform.position.z + 0.025f;
-				dziecko.transform.position = temp3 = temp2;
+				Vector3 pozycja = dziecko.position;
+				pozycja.z += 0.025f;
+				dziecko.position = pozycja;
 				yield return new WaitForSeconds(0.1f);
 			}
 			Destroy(dziecko.gameObject);
@@ -21,11 +19,9 @@ public class Zwloki : MonoBehaviour {
 
 		yield return new WaitForSeconds(10);
 		for (int a = 0; a < 15; a++) {
-			float temp;
-			Vector3 temp2 = transform.position,
-			temp3;
-			temp2.z = temp = transform.position.z + 0.025f;
-			transform.position = temp3 = temp2;
+			Vector3 pozycja = transform.position;
+			pozycja.z += 0.025f;
+			transform.position = pozycja;
 			yield return new WaitForSeconds(0.1f);
 		}
 		Destroy(gameObject);

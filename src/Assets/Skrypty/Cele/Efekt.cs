@@ -26,8 +26,4 @@ public class Efekt : MonoBehaviour
         }
         GameObject.Destroy(gameObject);
     }
-
-    public virtual void Main()
-    {
-    }
 }

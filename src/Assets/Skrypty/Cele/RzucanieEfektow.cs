@@ -15,11 +15,11 @@ public IEnumerator Spr ()
 	yield return new WaitForSeconds(1);
 	while (true)
 	{
-		if ((ai.nastepnyAtak && RzucEfekt(ai.cel)))
+		if (ai.nastepnyAtak && RzucEfekt(ai.cel))
 		{
 			yield return new WaitForSeconds(10);
 		}
-		yield return new WaitForSeconds((float)0.5);
+		yield return new WaitForSeconds(0.5f);
 	}
 }
 public bool RzucEfekt ( Transform cel  )

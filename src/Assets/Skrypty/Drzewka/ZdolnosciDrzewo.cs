@@ -35,11 +35,9 @@ public class ZdolnosciDrzewo : MonoBehaviour {
 	public void Akcja (int i) {
 		if (spr == i)
 			Odswiez();
-		float temp = tekst[i].transform.position.y;
-		float temp2;
-		Vector3 temp3 = znacznik.position;
-		temp3.y = temp2 = temp;
-		znacznik.position = temp3;
+		Vector3 pozycja = znacznik.position;
+		pozycja.y = tekst[i].transform.position.y;
+		znacznik.position = pozycja;
 		spr = i;
 	}
 	public void Odswiez () {

@@ -108,7 +108,7 @@ public int Sprawdz ( int rozmiar  )
 {
 	if (rozmiar == 1)return 0;
 	int id = Random.Range(0, rozmiar);
-	return ((int)(szkolenie[id])*1.4f+id*1f/2)>liczba? -1:id;
+	return (szkolenie[id]*1.4f+id*1f/2)>liczba? -1:id;
 }
 public void Formacja ( int liczba  )
 {

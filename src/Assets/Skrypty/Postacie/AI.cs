@@ -20,9 +20,7 @@ public class AI : MonoBehaviour
     public virtual void Start()
     {
         model = transform.Find("Model").GetComponent<Animation>();
-        GameObject gameObject = new GameObject();
-
-        this.punkt = gameObject.transform;
+        this.punkt = new GameObject().transform;
         if (this.tag == "Player" || this.tag == "PlayerFly")
         {
             if (Panel.wrogBaza)
@@ -52,8 +50,7 @@ public class AI : MonoBehaviour
         else if (!cel)
         {
             Vector3 punkt = this.punkt.position;
-            float num = transform.position.y;
-            punkt.y = num;
+            punkt.y = transform.position.y;
             this.punkt.position = punkt;
             this.cel = this.punkt;
             if (!model["Szkielet|walk"].enabled)
@@ -69,15 +66,9 @@ public class AI : MonoBehaviour
             return;
 
         Vector3 directionPos = punkt - transform.position;
-        float angle = Mathf.Atan2(directionPos.y, directionPos.x) * 57.29578f;
+        float angle = Mathf.Atan2(directionPos.y, directionPos.x) * Mathf.Rad2Deg;
         transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
 
-    }
-
-
-
-    public virtual void Main()
-    {
     }
 }

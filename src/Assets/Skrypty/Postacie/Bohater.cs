@@ -79,19 +79,19 @@ public class Bohater : MonoBehaviour
         {
             num += 100;
         }
-        float hp = ((float)num) * .01f;
+        float hp = num * .01f;
         float width = 250f / hp;
-        float height = Mathf.Clamp(Mathf.Round((6f - ((hp) * .25f))), 2f, 5f);
+        float height = Mathf.Clamp(Mathf.Round(6f - hp * .25f), 2f, 5f);
         Vector2 rozmiar = pasek.GetComponent<Image>().rectTransform.sizeDelta;
         rozmiar.x = height;
         pasek.GetComponent<Image>().rectTransform.sizeDelta = rozmiar;
         num = 1;
         while (num < hp)
         {
-            Transform transform = ((GameObject)GameObject.Instantiate(pasek, Vector2.zero, Quaternion.identity)).transform;
-            transform.SetParent(pasekZdrowia);
-            transform.localPosition = pozycja + (Vector3)new Vector2(width * num, 0f);
-            transform.localScale = Vector3.one;
+            Transform przerwa = ((GameObject)GameObject.Instantiate(pasek, Vector2.zero, Quaternion.identity)).transform;
+            przerwa.SetParent(pasekZdrowia);
+            przerwa.localPosition = pozycja + (Vector3)new Vector2(width * num, 0f);
+            przerwa.localScale = Vector3.one;
             num++;
         }
         Destroy(pasek);
@@ -130,10 +130,8 @@ public class Bohater : MonoBehaviour
 
             int odleglosc = 100;
             najblizszyCel = null;
-            var enumerator = wrogowie.GetEnumerator();
-            while (enumerator.MoveNext())
+            foreach (Transform other in wrogowie)
             {
-                Transform other = (Transform)enumerator.Current;
                 if (!other)
                     continue;
 
@@ -273,9 +271,5 @@ public class Bohater : MonoBehaviour
 
         StopCoroutine("Zdrowie");
         StartCoroutine("Zdrowie");
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -24,7 +24,7 @@ public class Dane : MonoBehaviour
         else
             zdrowie -= dmg * (1 - pancerz / (pancerz + 100));
 
-        if (!koniec && (!(zdrowie > 0)))
+        if (!koniec && zdrowie <= 0)
             Zniszcz();
     }
 
@@ -39,9 +39,9 @@ public class Dane : MonoBehaviour
                 ((Panel)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Panel))).RozpocznijCoroutine("Wskrzes");
                 return;
             }
-            GameObject gameObject = (GameObject)Instantiate(Panel.trup, transform.position + transform.right * -.15f, transform.rotation);
-            model.parent = gameObject.transform;
-            gameObject.name = model.name;
+            GameObject zwloki = (GameObject)Instantiate(Panel.trup, transform.position + transform.right * -.15f, transform.rotation);
+            model.parent = zwloki.transform;
+            zwloki.name = model.name;
             AI ai = (AI)GetComponent(typeof(AI));
             ai.model.Play("Szkielet|death");
             Destroy(ai.punkt.gameObject);
@@ -53,9 +53,5 @@ public class Dane : MonoBehaviour
         }
 
         Destroy(gameObject);
-    }
-
-    public virtual void Main()
-    {
     }
 }
