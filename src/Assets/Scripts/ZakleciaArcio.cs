@@ -129,7 +129,7 @@ public class ZakleciaArcio : MonoBehaviour
     virtual public void Ranna()
     {
         // Deklaracja pomocniczych
-        float zdel = -1;
+        float najwiekszyBrak = -1;
         Dane wybrany = null;
 
         // Wyszukaj najbardziej rannego w pobliżu
@@ -137,12 +137,12 @@ public class ZakleciaArcio : MonoBehaviour
         {
             // Pobranie danych
             Dane dane = (Dane)hit.transform.GetComponent(typeof(Dane));
-            float los = dane.maksymalneZdrowie - dane.zdrowie;
+            float brak = dane.maksymalneZdrowie - dane.zdrowie;
 
             // Porównaj
-            if (los > zdel)
+            if (brak > najwiekszyBrak)
             {
-                zdel = los;
+                najwiekszyBrak = brak;
                 wybrany = dane;
             }
         }
